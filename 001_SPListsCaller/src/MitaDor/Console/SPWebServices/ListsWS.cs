@@ -7,7 +7,7 @@ using System.Web.Services.Protocols;
 
 namespace MitaDor.Console.SPWebServices
 {
-	public static class ListsWS
+	public static partial class ListsWS
 	{
 		#region Implémentations des méthodes de call
 		/// <summary>

@@ -7,14 +7,14 @@ using System.Windows;
 
 namespace MitaDor.Console.SPWebServices
 {
-	public static class ListsWS
+	public static partial class ListsWS
 	{
 		#region public methods
 		/// <summary>
 		/// Shows its own message box and returns null when the web service call fails, so callers
 		/// get null instead of an exception.
 		/// </summary>
-		public static XmlNode GetListItems_ByQuery(string wsUrl, GetListItemsHost queryData, NetworkCredential credential)
+		public static XmlNode GetListItems_ByQuery(string wsUrl, GetListItems_CallParameters queryData, NetworkCredential credential)
 		{
 			XmlNode result = null;
 
