@@ -10,6 +10,12 @@ namespace ICSharpCode.AvalonEdit
 {
 	public class TextEditor : TextBox
 	{
+		public TextEditor()
+		{
+			HorizontalScrollBarVisibility = ScrollBarVisibility.Auto;
+			VerticalScrollBarVisibility = ScrollBarVisibility.Auto;
+		}
+
 		/// <summary>Name of the highlighting asked for, such as "XML"; kept, not applied.</summary>
 		public string SyntaxHighlighting { get; set; }
 
