@@ -43,7 +43,7 @@ namespace BackEnd.Tests
 		{
 			var exported = new GetListItems_CallParameters
 			{
-				ListName = "Tasks",
+				ListName = "R&D <Tasks>",
 				RowLimit = 100,
 				Query = "<Where><Eq><FieldRef Name=\"ID\" /><Value Type=\"Counter\">3</Value></Eq></Where>",
 				ViewFields = "<FieldRef Name=\"Title\" /><FieldRef Name=\"Owner\" />",
@@ -51,18 +51,19 @@ namespace BackEnd.Tests
 			exported.Export(_file);
 			var loaded = GetListItems_CallParameters.LoadFrom(_file);
 
-			Assert.Equal("Tasks", loaded.ListName);
+			Assert.Equal("R&D <Tasks>", loaded.ListName);
 			Assert.Equal(100, loaded.RowLimit);
 			Assert.Equal(exported.Query, loaded.Query);
 			Assert.Equal(exported.ViewFields, loaded.ViewFields);
 			Assert.Null(loaded.ViewName);
 
-			new GetListItemsHost { ListName = "Tasks", RowLimit = 100, Query = exported.Query }.Export(_file);
+			new GetListItemsHost { ListName = "R&D", RowLimit = 100, Query = exported.Query, ViewFields = exported.ViewFields }.Export(_file);
 			var host = GetListItemsHost.LoadFrom(_file);
 
-			Assert.Equal("Tasks", host.ListName);
+			Assert.Equal("R&D", host.ListName);
 			Assert.Equal(100, host.RowLimit);
 			Assert.Equal(exported.Query, host.Query);
+			Assert.Equal(exported.ViewFields, host.ViewFields);
 		}
 
 		[Fact]

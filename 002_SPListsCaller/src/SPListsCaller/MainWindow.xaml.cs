@@ -29,6 +29,13 @@ namespace SPListsCaller
 			InitializeComponent();
 			InitializeData();
 		}
+		protected override void OnClosed(EventArgs e)
+		{
+			// The last temporary file is removed with the window.
+			if (_currentXmlFilePath != null)
+				File.Delete(_currentXmlFilePath);
+			base.OnClosed(e);
+		}
 		#endregion // ctor
 
 		#region initializations
@@ -70,7 +77,9 @@ namespace SPListsCaller
 				// save result
 				try
 				{
-					// Each call gets a new temporary file; earlier ones are not removed.
+					// Each call gets a new temporary file; the one before it is removed.
+					if (_currentXmlFilePath != null)
+						File.Delete(_currentXmlFilePath);
 					_currentXmlFilePath = System.IO.Path.GetTempFileName();
 
 					xdoc = new XmlDocument();

@@ -18,9 +18,9 @@ namespace WSPDocumentBuilder_WPF.Managers
             var docInfos = new System.Collections.Generic.List<WSPDocumentationInfo>();
             foreach (var fn in filenames)
             {
-                // The match is case-sensitive, so ".WSP" files are skipped without notice. A null
-                // filenames array throws here.
-                if (Path.GetExtension(fn) == ".wsp")
+                // The match ignores case, as Windows does for ".WSP". A null filenames array throws
+                // here.
+                if (string.Equals(Path.GetExtension(fn), ".wsp", StringComparison.OrdinalIgnoreCase))
                 {
                     docInfos.Add(WSPDocumentationInfo.FromFilePath(fn));
                 }

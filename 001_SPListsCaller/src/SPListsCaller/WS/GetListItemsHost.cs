@@ -181,9 +181,9 @@ namespace SPListsCaller.WS
                 if (xele != null
                     && xele.Nodes().Count() > 0)
                 {
-                    // Reads only the first node: the embedded element as compact XML or the text,
-                    // converted to the property type, e.g. "100" to int for RowLimit.
-                    pi.SetValue(newGetListItemsHost, Convert.ChangeType(xele.FirstNode.ToString(SaveOptions.DisableFormatting), pi.PropertyType), null);
+                    // Reads only the first node: the embedded element as compact XML, or else the
+                    // unescaped text, converted to the property type, e.g. "100" to int for RowLimit.
+                    pi.SetValue(newGetListItemsHost, Convert.ChangeType(xele.HasElements ? xele.FirstNode.ToString(SaveOptions.DisableFormatting) : xele.Value, pi.PropertyType), null);
                     newGetListItemsHost.OnPropertyChanged(pi.Name);
                 }
             }

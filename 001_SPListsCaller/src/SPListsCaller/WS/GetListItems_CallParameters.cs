@@ -118,8 +118,8 @@ namespace SPListsCaller.WS
 				//Si on a le noeud correspondant à la propriété détectée par réflexion
 				if (xeProp != null && xeProp.Nodes().Count() > 0)
 				{
-					//Récupérer le xml de la propriété du xelement
-					var propValue = string.Join(string.Empty, xeProp.Nodes().Select(node => node.ToString(SaveOptions.DisableFormatting)).ToArray());
+					//Récupérer le xml de la propriété du xelement, ou son texte non échappé
+					var propValue = xeProp.HasElements ? string.Join(string.Empty, xeProp.Nodes().Select(node => node.ToString(SaveOptions.DisableFormatting)).ToArray()) : xeProp.Value;
 
 					//Et le définir dans l'objet retour;
 					pi.SetValue(result, Convert.ChangeType(propValue, pi.PropertyType), null);

@@ -32,8 +32,8 @@ namespace DaldeTix.SPListCaller.Core.Exceptions
 			if (InnerException is SoapException)
 			{
 				// For a SOAP fault the server's detail text is kept, since the fault message
-				// itself says less.
-				this.ErrorMessage = (InnerException as SoapException).Detail.InnerText;
+				// itself says less; a fault without detail keeps its message.
+				this.ErrorMessage = (InnerException as SoapException).Detail?.InnerText ?? InnerException.Message;
 			}
 			else
 			{
