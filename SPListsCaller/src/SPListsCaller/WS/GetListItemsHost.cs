@@ -126,8 +126,7 @@ namespace SPListsCaller.WS
             var xdoc = new XDocument();
             var xele = new XElement("GetListItemsHost");
             xdoc.Add(xele);
-            xele.Add((from pi in typeof (GetListItemsHost).GetProperties().Cast<PropertyInfo>()
-                      select pi).Select(pi =>
+            xele.Add(typeof (GetListItemsHost).GetProperties().Select(pi =>
 
                                               {
                                                   var element = new XElement(pi.Name);

@@ -60,7 +60,6 @@ namespace SPListsCaller.WS
 			//Les noeuds fils
 			var propsNodes = typeof(GetListItems_CallParameters)
 					.GetProperties()
-					.Cast<PropertyInfo>()
 					.Select(pi => 
 					{
 						var xe = new XElement(pi.Name);
@@ -161,14 +160,13 @@ namespace SPListsCaller.WS
 
 		#region Implementation classe WS
 		#region Variables membres
-		private PropertyChangedEventHandler PropertyChangedEvent;
-		public event PropertyChangedEventHandler PropertyChanged { add{this.PropertyChangedEvent += value;} remove{this.PropertyChangedEvent -= value;} }
+		public event PropertyChangedEventHandler PropertyChanged;
 		#endregion
 
 		public void OnPropertyChanged(string propertyName)
 		{
-			if (this.PropertyChangedEvent != null)
-				PropertyChangedEvent(this, new PropertyChangedEventArgs(propertyName));
+			if (this.PropertyChanged != null)
+				PropertyChanged(this, new PropertyChangedEventArgs(propertyName));
 		}
 
 		/// <summary>
@@ -179,14 +177,9 @@ namespace SPListsCaller.WS
 		{
 			GetListItems_CallParameters result = null;
 
-			XmlNamespaceManager xmlnsMgr = new XmlNamespaceManager(new NameTable());
-			xmlnsMgr.AddNamespace("rs", @"urn:schemas-microsoft-com:rowset");
-
-			var listItemsResult = queryResult;
-
 			// The attribute is searched anywhere in the response; when absent the last page was
 			// reached and null is returned.
-			var nextPagingAttrib = listItemsResult.SelectSingleNode("//@ListItemCollectionPositionNext");
+			var nextPagingAttrib = queryResult.SelectSingleNode("//@ListItemCollectionPositionNext");
 
 			if (nextPagingAttrib != null)
 			{

@@ -34,27 +34,27 @@ namespace MitaDor.Console.SPWebServices
 				wsProxy.UseDefaultCredentials = false;
 				wsProxy.Credentials = credential;
 
-				XmlDocument qxSomething = new XmlDocument();
-				XmlNode query = qxSomething.CreateElement("Query");
-				XmlNode viewFields = qxSomething.CreateElement("ViewFields");
-				XmlNode queryOptions = qxSomething.CreateElement("QueryOptions");
+				XmlDocument xmlDocument = new XmlDocument();
+				XmlNode query = xmlDocument.CreateElement("Query");
+				XmlNode viewFields = xmlDocument.CreateElement("ViewFields");
+				XmlNode queryOptions = xmlDocument.CreateElement("QueryOptions");
 
 				// With no view name the server uses the list's default view; the empty Where and
 				// the ID field below are then sent in place of empty nodes.
 				bool hasDefaultView = string.IsNullOrEmpty(queryData.ViewName);
 				if (!string.IsNullOrEmpty(queryData.Query))
-					query.InnerXml = queryData.Query ?? "";
+					query.InnerXml = queryData.Query;
 				else if (hasDefaultView)
 					query.InnerXml = "<Where/>";
 
 				if (!string.IsNullOrEmpty(queryData.ViewFields))
-					viewFields.InnerXml = queryData.ViewFields ?? "";
+					viewFields.InnerXml = queryData.ViewFields;
 				else if (hasDefaultView)
 					viewFields.InnerXml = "<FieldRef Name=\"ID\"/>";
 
 
 				if (!string.IsNullOrEmpty(queryData.QueryOptions))
-					queryOptions.InnerXml = queryData.QueryOptions ?? "";
+					queryOptions.InnerXml = queryData.QueryOptions;
 
 				try
 				{
