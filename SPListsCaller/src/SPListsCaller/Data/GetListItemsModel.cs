@@ -14,7 +14,7 @@ using SPListsCaller.WS;
 namespace SPListsCaller.Data
 {
     /// <summary>
-    /// Model for <see cref="Lists_WebSoapClient.GetListItems" /> parameters.
+    /// Model for <see cref="SPListCaller.WS.Proxies.Lists.GetListItems" /> parameters.
     /// </summary>
     [Serializable]
     [XmlRoot]
@@ -71,7 +71,7 @@ namespace SPListsCaller.Data
 
         /// <summary>
         /// Gets the parameters to pass to the
-        /// <see cref="Lists_WebSoapClient.GetListItems(string, string, XmlNode, XmlNode, string, XmlNode, string)" />.
+        /// <see cref="SPListCaller.WS.Proxies.Lists.GetListItems(string, string, XmlNode, XmlNode, string, XmlNode, string)" />.
         /// </summary>
         /// <value>The query params.</value>
         [XmlElement]
@@ -88,7 +88,7 @@ namespace SPListsCaller.Data
         DataTable _currentDataTable;
         /// <summary>
         /// This table should contains all items from the latest 
-        /// <see cref="Lists_WebSoapClient.GetListItems(string, string, XmlNode, XmlNode, string, XmlNode, string)" /> call.
+        /// <see cref="SPListCaller.WS.Proxies.Lists.GetListItems(string, string, XmlNode, XmlNode, string, XmlNode, string)" /> call.
         /// </summary>
         /// <value>The current data table.</value>
         [XmlIgnore]
@@ -118,7 +118,7 @@ namespace SPListsCaller.Data
 
         /// <summary>
         /// This list should contains all field names of the latest 
-        /// <see cref="Lists_WebSoapClient.GetListItems(string, string, XmlNode, XmlNode, string, XmlNode, string)" /> call.
+        /// <see cref="SPListCaller.WS.Proxies.Lists.GetListItems(string, string, XmlNode, XmlNode, string, XmlNode, string)" /> call.
         /// </summary>
         /// <value>The current field names.</value>
         [XmlIgnore]
