@@ -57,15 +57,13 @@ namespace WSPDocumentBuilder_WPF.Managers
             // Only the per-package XML files are merged, in drop order, and with no packages the
             // result is an empty "Merged" root.
             XmlManager.MergeTo(
-                docInfos.Select<WSPDocumentationInfo, string>(
-                di => { return di.XmlFilePath; }).ToArray<string>(),
+                docInfos.Select(di => di.XmlFilePath).ToArray(),
                 mergedXmlFile,
                 (xDoc, filename) =>
                 {
                     // Sets SolutionName to the package file name on each package root before it is
                     // attached, so rows can be traced back to their package in the merged output.
                     xDoc.Root.SetAttributeValue("SolutionName", filename);
-                    return;
                 });
 
             NotifyUI("Génération de la documentation ExcelXml GLOBALE.", UINotificationAction);

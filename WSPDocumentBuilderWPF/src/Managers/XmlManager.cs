@@ -14,7 +14,7 @@ namespace WSPDocumentBuilder_WPF.Managers
         /// An empty array still writes a file containing only an empty "Merged" root, and the
         /// callback may be null.
         /// </summary>
-        public static void MergeTo(string[] xmlFilePaths, string mergedXmlFilePath, Action<XDocument, string> actionOnRootElelement)
+        public static void MergeTo(string[] xmlFilePaths, string mergedXmlFilePath, Action<XDocument, string> actionOnRootElement)
         {
             // Creates a new XML document with only a root element "Merged"
             var newDoc = new XDocument();
@@ -28,10 +28,10 @@ namespace WSPDocumentBuilder_WPF.Managers
                 var doc = XDocument.Load(xmlFilePath);
 
                 // If there is an Action to apply on Root element
-                if (actionOnRootElelement != null)
+                if (actionOnRootElement != null)
                 {
                     // The given action is completed with the root element and the filename of the doc
-                    actionOnRootElelement(doc, Path.GetFileNameWithoutExtension(xmlFilePath));
+                    actionOnRootElement(doc, Path.GetFileNameWithoutExtension(xmlFilePath));
                 }
 
                 // Finally, add to XML Doc the current root element
